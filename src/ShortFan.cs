@@ -30,7 +30,7 @@ public class ShortFan : MonoBehaviour
     void Update()
     {
 
-        if (asd = true)
+        if (asd)
         {
             Vector2 configPosition = objectB.position;
 

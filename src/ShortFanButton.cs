@@ -8,6 +8,8 @@ public class ShortFanButton : MonoBehaviour
 
     }
 
+    void OnTriggerEnter2D(Collider2D other) => TriggerEntered(other);
+
     /// <summary>
     /// Static, so whatever calls it must pass in the collider itself.
     /// </summary>
