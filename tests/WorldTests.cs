@@ -164,7 +164,7 @@ public class WorldTests : Scene
     [Fact]
     public void ShortFanPushesAlongItsAxisOnceItsButtonIsEntered()
     {
-        (Rigidbody2D near, Rigidbody2D far, ShortFanButton button) = 
+        (Rigidbody2D near, Rigidbody2D far, ShortFanButton button) =
             BuildFan<ShortFanButton, ShortFan>("ShortFan", "ShortFanButton", fan => fan.angle = 90);
         Assert.Equal(0, near.velocity.y);
         Enter(button, Add<Collider2D>("rock", "stack"));
