@@ -4,29 +4,12 @@ using Xunit;
 /// <summary>J8-J13: the player moves, jumps, grows, reaches the goal, dies, and plays sounds.</summary>
 public class PlayerTests : Scene
 {
-    public const int GroundLayer = 8;
-
-    /// <summary>The player as a level holds it, standing on the ground, with an AudioManager.</summary>
+    /// <summary>A level's player standing on the ground, after its first frame.</summary>
     public static PlayerControl BuildPlayer()
     {
-        GameObject player = new GameObject("Player") { tag = "Player" };
-        player.AddComponent<Rigidbody2D>();
-        player.AddComponent<Animator>();
-        player.AddComponent<SpriteRenderer>();
-        PlayerControl control = player.AddComponent<PlayerControl>();
-        (control.moveSpeed, control.maxSpeed, control.forceMagnitude, control.enlargementFactor, control.dieTime) = (8, 6, 10, 1.5f, 1);
-        control.foot = new GameObject("foot").transform;
-        control.foot.parent = player.transform;
-        control.Ground = 1 << GroundLayer;
-        control.fireworksParticle = new GameObject("fireworks");
-        control.fireworksParticleSystem = control.fireworksParticle.AddComponent<ParticleSystem>();
-        new GameObject("Ground") { layer = GroundLayer }.AddComponent<Collider2D>();
-
-        AudioManager audio = Add<AudioManager>("AudioManager");
-        audio.audioSource = audio.gameObject.AddComponent<AudioSource>();
-        audio.sounds = new[] { new AudioClip { name = "bbb" }, new AudioClip { name = "ccc" } };
+        PlayerControl player = Scenes.BuildLevel();
         Engine.RunFrame(0.25f);
-        return control;
+        return player;
     }
 
     static Vector2 Velocity(PlayerControl player) => player.GetComponent<Rigidbody2D>().velocity;
@@ -106,7 +89,7 @@ public class PlayerTests : Scene
         body.velocity = new Vector2(0, 0);
         Frame(KeyCode.W);
         ground.transform.position = new Vector3(0, 0, 0);
-        ground.layer = GroundLayer + 1;
+        ground.layer = Scenes.GroundLayer + 1;
         Frame(KeyCode.W);
         Assert.Equal(0, body.velocity.y);
     }
@@ -158,7 +141,7 @@ public class PlayerTests : Scene
     public void GoalLoadsTheNextLevelAndPlaysItsSoundBelowStateThree()
     {
         PlayerControl player = BuildPlayer();
-        Component goal = Add<Collider2D>("goal", "C");
+        Collider2D goal = Add<Collider2D>("goal", "C");
         player.stateNum = 3;
         Enter(player, goal);
         Engine.RunFrame(0.25f);

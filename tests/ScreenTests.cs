@@ -11,14 +11,11 @@ public class ScreenTests : Scene
     [Fact]
     public void MenuStartsTheGameShowsTheIntroductionAndQuits()
     {
-        Button start = Add<Button>("StartButton"), introduction = Add<Button>("IntroductionButton"), exit = Add<Button>("ExitButton");
-        Menu menu = Add<Menu>("Menu");
-        menu.Introdution = Add<Image>("Introdution");
-        menu.returnButton = Add<Button>("returnButton");
+        Menu menu = Scenes.BuildMenu();
         Engine.RunFrame(0.25f);
         Assert.False(menu.Introdution.gameObject.activeSelf);
 
-        introduction.onClick.Invoke();
+        menu.introductionButton.onClick.Invoke();
         Assert.True(menu.Introdution.gameObject.activeSelf);
         menu.returnButton.onClick.Invoke();
         Assert.False(menu.Introdution.gameObject.activeSelf);
@@ -26,11 +23,11 @@ public class ScreenTests : Scene
         bool quit = false;
         Action onQuit = () => quit = true;
         Application.quitting += onQuit;
-        exit.onClick.Invoke();
+        menu.exitButton.onClick.Invoke();
         Application.quitting -= onQuit;
         Assert.True(quit);
 
-        start.onClick.Invoke();
+        menu.startButton.onClick.Invoke();
         Engine.RunFrame(0.25f);
         Assert.Equal("Game", ActiveScene);
     }
@@ -89,7 +86,7 @@ public class ScreenTests : Scene
 
     static Buttons BuildSelectScreen()
     {
-        Engine.Reset(BuildScenes, 2);
+        Engine.Reset(Scenes.BuildOrder, 2);
         foreach (string name in Enumerable.Range(1, 10).Select(i => "Button" + i).Append("Pausle")) Add<Button>(name);
         Buttons select = Add<Buttons>("Buttons");
         select.Help = Add<Image>("Help");
@@ -104,7 +101,7 @@ public class ScreenTests : Scene
     {
         for (int n = 1; n <= 10; n++)
         {
-            Engine.Reset(BuildScenes, 3);
+            Engine.Reset(Scenes.BuildOrder, 3);
             ScreenLoader loader = Add<ScreenLoader>("ScreenLoader");
             Animator animator = loader.animator = loader.gameObject.AddComponent<Animator>();
             loader.eventObj = new GameObject("EventSystem");
@@ -130,7 +127,7 @@ public class ScreenTests : Scene
     {
         for (int n = 1; n <= 10; n++)
         {
-            Engine.Reset(BuildScenes, 3);
+            Engine.Reset(Scenes.BuildOrder, 3);
             Change change = Add<Change>("Change");
             Animator animator = change.animator = change.gameObject.AddComponent<Animator>();
             Engine.RunFrame(0.25f);

@@ -5,30 +5,8 @@ using Xunit;
 /// <summary>J14-J24: shooting, aim, bubbles, water, hairballs, fans, triggers and signs.</summary>
 public class WorldTests : Scene
 {
-    /// <summary>A camera of size 5 at the origin: one world unit is 108 pixels from the screen's centre.</summary>
-    static void Camera()
-    {
-        Add<Camera>("Main Camera", "MainCamera").transform.position = new Vector3(0, 0, -10);
-    }
-
+    /// <summary>The level's camera has size 5 at the origin: one world unit is 108 pixels from the screen's centre.</summary>
     static void MouseAt(float worldX, float worldY) => Input.mousePosition = new Vector3(960 + 108 * worldX, 540 + 108 * worldY, 0);
-
-    static Vector3 Position(string name) => GameObject.Find(name).transform.position;
-
-    static (PlayerControl, Shoot) BuildShooter()
-    {
-        PlayerControl player = PlayerTests.BuildPlayer();
-        Camera();
-        Shoot shoot = Add<Shoot>("Shoot");
-        shoot.transform.parent = player.transform;
-        shoot.firePoint = shoot.transform;
-        shoot.bulletPrefab = Engine.Prefab(PlayerTests.Bubble(filled: false));
-        shoot.bulletPrefab.AddComponent<Rigidbody2D>();
-        shoot.spawnPrefab = Engine.Prefab(new GameObject("aim"));
-        shoot.maxTimePressed = 2;
-        Engine.RunFrame(0.5f);
-        return (player, shoot);
-    }
 
     static void Arm()
     {
@@ -49,24 +27,24 @@ public class WorldTests : Scene
     [Fact]
     public void ReleasingTheChargedShotFiresABubbleTowardsTheMouse()
     {
-        (PlayerControl player, Shoot shoot) = BuildShooter();
+        PlayerControl player = PlayerTests.BuildPlayer();
         player.stateNum = 2;
         MouseAt(0, 3);
         Arm();
-        Assert.NotNull(GameObject.Find("aim(Clone)"));
+        Assert.NotNull(GameObject.Find("Aim(Clone)"));
         ChargeAndRelease(2);
 
         GameObject bullet = GameObject.Find("bubble(Clone)");
         Assert.Equal(new Vector3(0, 2, 0), bullet.transform.position);
         Assert.Equal(new Vector2(0, 30), bullet.GetComponent<Rigidbody2D>().velocity);
-        Assert.Null(GameObject.Find("aim(Clone)"));
+        Assert.Null(GameObject.Find("Aim(Clone)"));
         Assert.Equal(1, player.stateNum);
     }
 
     [Fact]
     public void ChargeIsCappedAndStateOneFiresNothing()
     {
-        (PlayerControl player, Shoot _) = BuildShooter();
+        PlayerControl player = PlayerTests.BuildPlayer();
         player.stateNum = 3;
         MouseAt(1, 0);
         Arm();
@@ -77,7 +55,7 @@ public class WorldTests : Scene
         player.stateNum = 1;
         Arm();
         ChargeAndRelease(2);
-        Assert.Null(GameObject.Find("aim(Clone)"));
+        Assert.Null(GameObject.Find("Aim(Clone)"));
         Assert.Null(GameObject.Find("bubble(Clone)"));
         Assert.Equal(1, player.stateNum);
     }
@@ -85,8 +63,7 @@ public class WorldTests : Scene
     [Fact]
     public void AimTurnsToTheMouseAndOrbitsThePlayer()
     {
-        Camera();
-        new GameObject("Player").transform.position = new Vector3(1, 1, 0);
+        Scenes.BuildLevel().transform.position = new Vector3(1, 1, 0);
         FollowMouse aim = Add<FollowMouse>("aim");
         aim.orbitRadius = 2;
         MouseAt(1, 4);
