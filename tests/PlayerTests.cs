@@ -14,8 +14,11 @@ public class PlayerTests : Scene
 
     static Vector2 Velocity(PlayerControl player) => player.GetComponent<Rigidbody2D>().velocity;
 
-    static string Playing() =>
-        Object.FindObjectOfType<AudioSource>().isPlaying ? Object.FindObjectOfType<AudioSource>().clip.name : null;
+    static string Playing()
+    {
+        AudioSource source = Object.FindObjectOfType<AudioManager>().audioSource;
+        return source.isPlaying ? source.clip.name : null;
+    }
 
     static void Frame(KeyCode key)
     {

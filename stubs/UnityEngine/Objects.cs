@@ -59,9 +59,12 @@ namespace UnityEngine
             {
                 Component clone = (Component)component.MemberwiseClone();
                 clone.gameObject = copy;
-                if (clone is MonoBehaviour script) script.started = false;
                 copy.components.Add(clone);
-                (clone as MonoBehaviour)?.Call("Awake");
+                if (clone is MonoBehaviour script)
+                {
+                    script.started = false;
+                    script.Call("Awake");
+                }
             }
             foreach (Transform child in original.transform.children) Copy(child.gameObject, copy.transform);
             return copy;
