@@ -17,6 +17,7 @@ namespace UnityEngine
         static int? pendingScene;
         static AsyncOperation pendingOperation;
         static float time;
+        static int fixedSteps;
 
         /// <summary>Empties the world and sets the scene names in build order, as Build Settings would.</summary>
         public static void Reset(string[] scenes, int activeIndex = 0)
@@ -28,6 +29,7 @@ namespace UnityEngine
             activeScene = activeIndex;
             pendingScene = null;
             time = Time.deltaTime = 0;
+            fixedSteps = 0;
         }
 
         /// <summary>Takes the object out of the scene, as a prefab asset: only its copies take part.</summary>
@@ -37,8 +39,9 @@ namespace UnityEngine
             return prefab;
         }
 
-        /// <summary>Start for scripts not yet started, Update for scripts on active objects, then
-        /// coroutines resume; a scene load asked for takes effect at the end.</summary>
+        /// <summary>Start for scripts not yet started, FixedUpdate once for each fixed step of time
+        /// passed and Update for scripts on active objects, then coroutines resume; a scene load asked
+        /// for takes effect at the end.</summary>
         public static void RunFrame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
@@ -50,8 +53,13 @@ namespace UnityEngine
                 script.started = true;
                 script.Call("Start");
             }
-            foreach (MonoBehaviour script in scripts.Where(s => s.started && s && s.gameObject.activeInHierarchy)) script.Call("Update");
-            foreach (Coroutine coroutine in waiting.Where(c => time >= c.resumeAt)) Step(coroutine);
+            IEnumerable<MonoBehaviour> running = scripts.Where(s => s.started && s && s.gameObject.activeInHierarchy);
+            for (; fixedSteps < (int)(time / Time.fixedDeltaTime + 0.001f); fixedSteps++)
+            {
+                foreach (MonoBehaviour script in running) script.Call("FixedUpdate");
+            }
+            foreach (MonoBehaviour script in running) script.Call("Update");
+            foreach (Coroutine coroutine in waiting.Where(c => time >= c.resumeAt && coroutines.Contains(c))) Step(coroutine);
             Input.EndFrame();
             if (pendingScene != null) LoadPending();
         }
@@ -63,6 +71,8 @@ namespace UnityEngine
             Step(coroutine);
             return coroutine;
         }
+
+        internal static void Stop(MonoBehaviour owner) => coroutines.RemoveAll(c => ReferenceEquals(c.owner, owner));
 
         static void Step(Coroutine coroutine)
         {
@@ -114,6 +124,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
+        public static float fixedDeltaTime = 0.02f;
     }
 
     public enum KeyCode { A, D, R, W, Space, Escape }

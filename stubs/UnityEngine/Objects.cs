@@ -162,6 +162,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
 
+        public void StopAllCoroutines() => Engine.Stop(this);
+
         public static void print(object message) => System.Console.WriteLine(message);
     }
 
