@@ -5,6 +5,7 @@ public class FollowMouse : MonoBehaviour
     public float orbitRadius = 5f;
     public GameObject GameObjectAnchor;
     private Transform anchor;
+    private float changeAngle;
     /// <summary>
     /// The anchor is looked up by name, so a scene without an active object named Player throws
     /// here.
@@ -22,7 +23,7 @@ public class FollowMouse : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (GameObjectAnchor.transform == null)
+        if (GameObjectAnchor == null)
         {
             return;
         }
@@ -43,8 +44,7 @@ public class FollowMouse : MonoBehaviour
         // Apply the rotation to the object
         transform.rotation = Quaternion.Euler(0, 0, angle - 90);
         // Calculate the new position
-        float changeAngle = 0;
-        float angularVelocity = rotationSpeed * Mathf.Deg2Rad;
+        float angularVelocity = rotationSpeed;
         float deltaTime = Time.deltaTime;
         changeAngle += angularVelocity * deltaTime;
         if (changeAngle >= 360.0f)

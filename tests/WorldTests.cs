@@ -73,6 +73,7 @@ public class WorldTests : Scene
         Engine.RunFrame(0.5f);
         Assert.Equal(270, aim.transform.rotation.eulerAngles.z, 3);
         Assert.Equal(2, ((Vector2)(aim.transform.position - new Vector3(1, 1, 0))).magnitude, 3);
+        Assert.Equal(2, aim.transform.position.y, 3);
     }
 
     [Fact]
