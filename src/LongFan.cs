@@ -21,8 +21,8 @@ public class LongFan : MonoBehaviour
         objectB = objectBTransform.transform;
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate runs once per physics step, so the push does not grow with the frame rate
+    void FixedUpdate()
     {
         if (asd)
         {

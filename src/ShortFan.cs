@@ -27,7 +27,7 @@ public class ShortFan : MonoBehaviour
 
     }
 
-    void Update()
+    void FixedUpdate()
     {
 
         if (asd)
@@ -46,7 +46,7 @@ public class ShortFan : MonoBehaviour
             float perpendicularDistance = Vector2.Dot(toPoint, perpendicular.normalized) * perpendicular.magnitude / lineDirection.magnitude;
 
             // Pushes only while the object lies within minDistanceThreshold of the fan line. The
-            // impulse is added every frame, so force depends on frame rate.
+            // impulse is added every physics step, whatever the frame rate.
             if (Mathf.Abs(Vector2.Dot(toPoint, perpendicular.normalized)) < minDistanceThreshold)
             {
                 rb.AddForce(lineDirection * forceMagnitude, ForceMode2D.Impulse);

@@ -151,8 +151,8 @@ public class WorldTests : Scene
 
         Enter(button, Add<Collider2D>("Player", "Player"));
         Engine.RunFrame(0.5f);
-        Engine.RunFrame(0.5f);
-        Assert.Equal(20, near.velocity.y, 3);
+        for (int i = 0; i < 5; i++) Engine.RunFrame(0.1f);
+        Assert.Equal(500, near.velocity.y, 3);
         Assert.Equal(0, far.velocity.y);
     }
 
@@ -168,11 +168,11 @@ public class WorldTests : Scene
         Collider2D bubble = Add<Collider2D>("bubble", "bubble");
         Enter(button, bubble);
         Engine.RunFrame(0.5f);
-        Assert.Equal(10, near.velocity.y, 3);
+        Assert.Equal(250, near.velocity.y, 3);
         Assert.Equal(0, far.velocity.y);
         Exit(button, bubble);
         Engine.RunFrame(0.5f);
-        Assert.Equal(10, near.velocity.y, 3);
+        Assert.Equal(250, near.velocity.y, 3);
     }
 
     [Fact]
