@@ -29,6 +29,8 @@ public class TextRevealTrigger : MonoBehaviour
         // The flag stops repeated enter events from stacking reveal coroutines.
         if (!isTextVisible)
         {
+            // A hide still running stops, so only the reveal writes alpha.
+            StopAllCoroutines();
             StartCoroutine(RevealText());
             isTextVisible = true;
         }
@@ -38,8 +40,8 @@ public class TextRevealTrigger : MonoBehaviour
     {
         if (isTextVisible)
         {
-            // Any reveal still running is not stopped, so both coroutines can write alpha in the
-            // same frames.
+            // A reveal still running stops, so it neither raises alpha again nor sets the text.
+            StopAllCoroutines();
             StartCoroutine(HideText());
             isTextVisible = false;
         }

@@ -244,5 +244,11 @@ public class WorldTests : Scene
         Assert.Equal(0.5f, sign.displayText.color.a);
         Engine.RunFrame(0.25f);
         Assert.Equal(0, sign.displayText.color.a);
+
+        Enter(sign, player);
+        Exit(sign, player);
+        Engine.RunFrame(0.25f);
+        Engine.RunFrame(0.25f);
+        Assert.Equal(0, sign.displayText.color.a);
     }
 }
