@@ -82,8 +82,7 @@ public class Shoot : MonoBehaviour
         Vector2 fireDirection = ((Vector2)mouseWorldPosition - (Vector2)firePoint.position).normalized;
 
 
-        // The bullet spawns 2 units along the aim so it starts clear of the player; the result is
-        // also reused as the preview spawn point.
+        // The bullet spawns 2 units along the aim so it starts clear of the player.
         spawnOffset = (Vector2)transform.position + 2 * fireDirection;
 
         GameObject bullet = Instantiate(bulletPrefab, spawnOffset, Quaternion.identity);
@@ -102,7 +101,7 @@ public class Shoot : MonoBehaviour
         // firing.
         if (Input.GetKeyDown(KeyCode.Space) && spawnedPrefabInstance == null&& PlayerControl.stateNum > 1)
         {
-            spawnedPrefabInstance = Instantiate(spawnPrefab, spawnOffset, Quaternion.identity);
+            spawnedPrefabInstance = Instantiate(spawnPrefab, transform.position, Quaternion.identity);
             canFire = true;
         }
 

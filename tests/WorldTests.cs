@@ -39,6 +39,10 @@ public class WorldTests : Scene
         Assert.Equal(new Vector2(0, 30), bullet.GetComponent<Rigidbody2D>().velocity);
         Assert.Null(GameObject.Find("Aim(Clone)"));
         Assert.Equal(1, player.stateNum);
+
+        player.stateNum = 2;
+        Arm();
+        Assert.Equal(new Vector3(0, 0, 0), GameObject.Find("Aim(Clone)").transform.position);
     }
 
     [Fact]
