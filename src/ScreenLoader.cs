@@ -17,8 +17,20 @@ public class ScreenLoader : MonoBehaviour
 
     public Animator animator;
 
+    // The loader kept from the last time this screen was shown, and whether a load has begun.
+    private static ScreenLoader kept;
+    private bool loading;
+
     void Start()
     {
+        // Coming back to this screen brings a new loader and event object; the kept pair has done
+        // its work and goes, so only one of each lives on.
+        if (kept != null)
+        {
+            Destroy(kept.eventObj);
+            Destroy(kept.gameObject);
+        }
+        kept = this;
         // Without this the coroutine would die with the menu scene and the fade-out callback would
         // never run.
         DontDestroyOnLoad(this.gameObject);
@@ -54,6 +66,9 @@ public class ScreenLoader : MonoBehaviour
 
     private IEnumerator LoadScene(int index)
     {
+        // A second click during the fade starts no second load.
+        if (loading) yield break;
+        loading = true;
         animator.SetBool("FadeIn", true);
         animator.SetBool("FadeOut", false);
 

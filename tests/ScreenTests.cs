@@ -101,7 +101,8 @@ public class ScreenTests : Scene
     {
         for (int n = 1; n <= 10; n++)
         {
-            Engine.Reset(Scenes.BuildOrder, 3);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(3);
+            Engine.RunFrame(0.25f);
             ScreenLoader loader = Add<ScreenLoader>("ScreenLoader");
             Animator animator = loader.animator = loader.gameObject.AddComponent<Animator>();
             loader.eventObj = new GameObject("EventSystem");
@@ -109,6 +110,8 @@ public class ScreenTests : Scene
             (loader.button1, loader.button2, loader.button3, loader.button4, loader.button5) = (buttons[0], buttons[1], buttons[2], buttons[3], buttons[4]);
             (loader.button6, loader.button7, loader.button8, loader.button9, loader.button10) = (buttons[5], buttons[6], buttons[7], buttons[8], buttons[9]);
             Engine.RunFrame(0.25f);
+            Assert.Same(loader, UnityEngine.Object.FindObjectOfType<ScreenLoader>());
+            Assert.Same(loader.eventObj, GameObject.Find("EventSystem"));
 
             buttons[n - 1].onClick.Invoke();
             AssertFade(animator, fadingIn: true);
