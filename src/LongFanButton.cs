@@ -25,7 +25,7 @@ public class LongFanButton : MonoBehaviour
         if (other.CompareTag("Player") || other.CompareTag("bubble"))
         {
             print("1");
-            LongFan.asd = true;
+            LongFan.isOn = true;
         }
     }
 
@@ -34,6 +34,6 @@ public class LongFanButton : MonoBehaviour
     /// </summary>
     void OnTriggerExit2D(Collider2D other)
     {
-        LongFan.asd = false;
+        LongFan.isOn = false;
     }
 }

@@ -19,7 +19,7 @@ public class ShortFanButton : MonoBehaviour
         if (other.CompareTag("Player") || other.CompareTag("bubble"))
         {
             // Switches on every ShortFan at once, since the flag is shared.
-            ShortFan.asd = true;
+            ShortFan.isOn = true;
         }
     }
 }
