@@ -48,13 +48,13 @@ public class PlayerControl : MonoBehaviour
     void Update()
     {
 
-        FixeUpdateChick();
+        MoveAndJump();
         StateChange();
         JumpAnimation();
         DieTime();
-        aaa();
+        RestartKeys();
     }
-    private void FixeUpdateChick()
+    private void MoveAndJump()
     {
         PlayerMove();
         PlayerJump();
@@ -95,7 +95,7 @@ public class PlayerControl : MonoBehaviour
     private void PlayerJump()
     {
         // Checks a radius of 0.3 around the foot, only against layers in Ground.
-        isGround = (bool)Physics2D.OverlapCircle(foot.position, 0.3f, Ground);
+        isGround = Physics2D.OverlapCircle(foot.position, 0.3f, Ground);
         if (isGround)
         {
             // canJump is only cleared by a jump, so walking off a ledge still leaves one jump in
@@ -197,8 +197,8 @@ public class PlayerControl : MonoBehaviour
         if (other.gameObject.tag == "stack")
         {
             // Converting to Vector2 drops z, so the particles are placed at z 0.
-            Vector2 aaa = transform.position;
-            fireworksParticle.transform.position = aaa;
+            Vector2 position = transform.position;
+            fireworksParticle.transform.position = position;
             SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
             Color currentColor = spriteRenderer.color;
             // Hides the player by alpha only; its collider and body stay in play.
@@ -246,11 +246,11 @@ public class PlayerControl : MonoBehaviour
         float angleInRadians = Mathf.Deg2Rad * angle;
         float x = forceMagnitude * Mathf.Cos(angleInRadians);
         float y = forceMagnitude * Mathf.Sin(angleInRadians);
-        Vector2 testjump = new Vector2(x, y);
-        rb.AddForce(testjump, ForceMode2D.Impulse);
+        Vector2 jumpImpulse = new Vector2(x, y);
+        rb.AddForce(jumpImpulse, ForceMode2D.Impulse);
     }
 
-    private void aaa()
+    private void RestartKeys()
     {
         if (Input.GetKeyDown(KeyCode.R))
         {
