@@ -14,7 +14,7 @@ public class Shoot : MonoBehaviour
     public float baseBulletSpeed = 20f;
     public float speedIncreasePerSecond = 10f;
     private float timePressed = 0;
-    private PlayerControl PlayerControl;
+    private PlayerControl playerControl;
     public float maxTimePressed;
     public GameObject spawnPrefab;
     public Vector2 spawnOffset;
@@ -23,28 +23,26 @@ public class Shoot : MonoBehaviour
     {
         if (transform.parent != null)
         {
-            PlayerControl = transform.parent.GetComponent<PlayerControl>();
+            playerControl = transform.parent.GetComponent<PlayerControl>();
         }
         else
         {
             // If the Shoot GameObject has no parent, try to find the PlayerControl component in the scene
-            PlayerControl = FindObjectOfType<PlayerControl>();
+            playerControl = FindObjectOfType<PlayerControl>();
         }
 
-        // Firing stays disabled until Space arms it in FireDircetion.
+        // Firing stays disabled until Space arms it in FireDirection.
         canFire = false;
 
     }
 
     void Update()
     {
-        BubbleDirection();
-        FireDircetion();
-        Transform t = transform;
-        
+        ChargeAndFire();
+        FireDirection();
     }
 
-    private void BubbleDirection()
+    private void ChargeAndFire()
     {
         if(canFire)
         {
@@ -57,7 +55,7 @@ public class Shoot : MonoBehaviour
                 mouseWorldPosition.z = 0;
                 timePressed += Time.deltaTime;
             }
-            else if (timePressed > 0 && PlayerControl.stateNum > 1)
+            else if (timePressed > 0 && playerControl.stateNum > 1)
             {
                 if (timePressed >= maxTimePressed)
                 {
@@ -65,11 +63,11 @@ public class Shoot : MonoBehaviour
                     // 20 + 2 * 10 = 40.
                     timePressed = maxTimePressed;
                 }
-                FireBullet((baseBulletSpeed + timePressed * speedIncreasePerSecond));
+                FireBullet(baseBulletSpeed + timePressed * speedIncreasePerSecond);
                 // One shot per arming; Space must be pressed again before the next shot.
                 canFire = false;
                 timePressed = 0;
-                PlayerControl.stateNum--;
+                playerControl.stateNum--;
             }
         }
     }
@@ -95,11 +93,11 @@ public class Shoot : MonoBehaviour
         }
     }
 
-    private void FireDircetion()
+    private void FireDirection()
     {
         // Only one preview instance may exist at a time, and it needs the same stateNum above 1 as
         // firing.
-        if (Input.GetKeyDown(KeyCode.Space) && spawnedPrefabInstance == null&& PlayerControl.stateNum > 1)
+        if (Input.GetKeyDown(KeyCode.Space) && spawnedPrefabInstance == null&& playerControl.stateNum > 1)
         {
             spawnedPrefabInstance = Instantiate(spawnPrefab, transform.position, Quaternion.identity);
             canFire = true;
