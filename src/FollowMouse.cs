@@ -5,7 +5,7 @@ public class FollowMouse : MonoBehaviour
     public float orbitRadius = 5f;
     public GameObject GameObjectAnchor;
     private Transform anchor;
-    private float changeAngle;
+    private float orbitAngle;
     /// <summary>
     /// The anchor is looked up by name, so a scene without an active object named Player throws
     /// here.
@@ -44,17 +44,15 @@ public class FollowMouse : MonoBehaviour
         // Apply the rotation to the object
         transform.rotation = Quaternion.Euler(0, 0, angle - 90);
         // Calculate the new position
-        float angularVelocity = rotationSpeed;
-        float deltaTime = Time.deltaTime;
-        changeAngle += angularVelocity * deltaTime;
-        if (changeAngle >= 360.0f)
+        orbitAngle += rotationSpeed * Time.deltaTime;
+        if (orbitAngle >= 360.0f)
         {
-            changeAngle -= 360.0f;
+            orbitAngle -= 360.0f;
         }
-        else if (changeAngle < 0.0f)
+        else if (orbitAngle < 0.0f)
         {
-            changeAngle += 360.0f;
+            orbitAngle += 360.0f;
         }
-        transform.position = anchor.position + new Vector3(Mathf.Cos(changeAngle * Mathf.Deg2Rad), Mathf.Sin(changeAngle * Mathf.Deg2Rad), 0) * orbitRadius;
+        transform.position = anchor.position + new Vector3(Mathf.Cos(orbitAngle * Mathf.Deg2Rad), Mathf.Sin(orbitAngle * Mathf.Deg2Rad), 0) * orbitRadius;
     }
 }
