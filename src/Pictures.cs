@@ -51,8 +51,8 @@ public class Pictures : MonoBehaviour
        
         clickCount++;
         // Wraps 4 back to 0, keeping the index inside the switch range.
-        int nextClick = (current + 1) % 5;
-        ShowPicture(nextClick);
+        int nextPicture = (current + 1) % 5;
+        ShowPicture(nextPicture);
     }
 
     private void ShowPicture(int n)
