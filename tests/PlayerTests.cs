@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J8-J13: the player moves, jumps, grows, reaches the goal, dies, and plays sounds.</summary>
+/// <summary>The player moves, jumps, grows, reaches the goal, dies, and plays sounds.</summary>
 public class PlayerTests : Scene
 {
     /// <summary>A level's player standing on the ground, after its first frame.</summary>

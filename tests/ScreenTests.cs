@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1-J7: menus, story pictures, level select, fades and volume.</summary>
+/// <summary>Menus, story pictures, level select, fades and volume.</summary>
 public class ScreenTests : Scene
 {
     [Fact]

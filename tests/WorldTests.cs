@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J14-J24: shooting, aim, bubbles, water, hairballs, fans, triggers and signs.</summary>
+/// <summary>Shooting, aim, bubbles, water, hairballs, fans, triggers and signs.</summary>
 public class WorldTests : Scene
 {
     /// <summary>The level's camera has size 5 at the origin: one world unit is 108 pixels from the screen's centre.</summary>
